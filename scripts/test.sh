@@ -1,0 +1,9 @@
+#!/usr/bin/env bash
+# Builds and tests: a fresh demo database, the site on 127.0.0.1:${PORT:-8081}, the tests in tests/; stops the site it started.
+set -euo pipefail
+root=$(cd "$(dirname "$0")/.." && pwd)
+export PORT=${PORT:-8081}
+"$root/scripts/db.sh" fresh
+trap '"$root/scripts/site.sh" stop' EXIT
+"$root/scripts/site.sh" start
+SITE_URL="http://127.0.0.1:$PORT/" dotnet test "$root/tests/TimeAttendance.Tests.csproj" --logger "console;verbosity=normal"

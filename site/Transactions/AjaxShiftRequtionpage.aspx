@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="AjaxShiftRequtionpage.aspx.cs" Inherits="Transactions_AjaxShiftRequtionpage" %>
