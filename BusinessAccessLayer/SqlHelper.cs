@@ -9,21 +9,23 @@ using MySqlConnector;
 /// </summary>
 internal static class SqlHelper
 {
+    /// <summary>The procedure's command with the values given; a parameter of the procedure that is not given is NULL.</summary>
     private static MySqlCommand Procedure(MySqlConnection connection, string procedure, Hashtable parameters)
     {
         MySqlCommand command = new MySqlCommand(procedure, connection);
         command.CommandType = CommandType.StoredProcedure;
+        MySqlCommandBuilder.DeriveParameters(command);
+        Hashtable values = new Hashtable(System.StringComparer.OrdinalIgnoreCase);
         foreach (DictionaryEntry parameter in parameters)
         {
-            command.Parameters.AddWithValue(ParameterName(parameter.Key), parameter.Value);
+            values[parameter.Key.ToString().TrimStart('@')] = parameter.Value;
+        }
+        foreach (MySqlParameter parameter in command.Parameters)
+        {
+            string name = parameter.ParameterName.TrimStart('@');
+            parameter.Value = values.ContainsKey(name) ? values[name] : System.DBNull.Value;
         }
         return command;
-    }
-
-    private static string ParameterName(object key)
-    {
-        string name = key.ToString();
-        return name.StartsWith("@") ? name : "@" + name;
     }
 
     private static MySqlConnection Open()

@@ -150,7 +150,11 @@ BEGIN
   WHERE d.ShiftDate = p_FromDate AND FIND_IN_SET(d.Level_Id, p_Level) > 0
     AND (p_EmployeeId = '' OR d.Employee_Code_Id = p_EmployeeId) AND (p_ShiftId = 0 OR d.Shift_Id = p_ShiftId);
 
-  SELECT x.Heading, IFNULL(SUM(x.Status = 'Pending'), 0) AS Pending, IFNULL(SUM(x.Status = 'Forwarded'), 0) AS Forwarded,
+  SELECT c.*, ROUND(100 * c.Pending / NULLIF(c.Pending + c.Forwarded + c.Approved, 0)) AS PendingPer,
+         ROUND(100 * c.Forwarded / NULLIF(c.Pending + c.Forwarded + c.Approved, 0)) AS ForwardedPer,
+         ROUND(100 * c.Approved / NULLIF(c.Pending + c.Forwarded + c.Approved, 0)) AS ApprovedPer
+  FROM (
+  SELECT x.Seq, x.Heading, IFNULL(SUM(x.Status = 'Pending'), 0) AS Pending, IFNULL(SUM(x.Status = 'Forwarded'), 0) AS Forwarded,
          IFNULL(SUM(x.Status = 'Approved'), 0) AS Approved
   FROM (SELECT 1 AS Seq, 'Leave' AS Heading, Status, Emp_AutoId FROM TA_LeaveApplication WHERE p_FromDate BETWEEN FromDate AND ToDate
         UNION ALL SELECT 2, 'Onduty', Status, Emp_AutoId FROM TA_OnDuty WHERE p_FromDate BETWEEN FromDate AND ToDate
@@ -159,7 +163,7 @@ BEGIN
   LEFT JOIN TA_Employee e ON e.Emp_AutoId = x.Emp_AutoId
   WHERE x.Emp_AutoId IS NULL
      OR (FIND_IN_SET(e.Level_Id, p_Level) > 0 AND (p_EmployeeId = '' OR e.Employee_Code_Id = p_EmployeeId))
-  GROUP BY x.Seq, x.Heading ORDER BY x.Seq;
+  GROUP BY x.Seq, x.Heading) c ORDER BY c.Seq;
 END$$
 
 DELIMITER ;

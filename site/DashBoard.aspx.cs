@@ -257,6 +257,145 @@ public partial class DashBoard : Base.BasePage
         }
     }
 
+    private void LoadDashBoardDetails()
+    {
+        intIndividualUser = objCheckUser.CheckIndividualUser(Convert.ToString(Session["UserGroupName"]));
+
+        string Empno;
+        if (intIndividualUser >= 1)
+        {
+            Empno = Convert.ToString(Session["EmployeeCodeId"]);
+        }
+        else
+        {
+            Empno = "";
+        }
+
+        int parentLevelId;
+        if (LevelId != string.Empty)
+        {
+            parentLevelId = Convert.ToInt32(LevelId);
+        }
+        else
+        {
+            parentLevelId = Convert.ToInt32(Session["parentLevelId"]);
+        }
+        string LevelName = rptcommon.getNodes(parentLevelId, Convert.ToString(Session["LevelRights"]));
+        string FromDt = objCommon.DateConvertion(Convert.ToString(Session["MDateFormat"]), txtFrom.Text);
+        int shift = Convert.ToInt32(ddlShift.SelectedValue);
+
+        dstAttendance = objDash.SelectDashboardDetails(FromDt, shift, LevelName, Empno);
+        DataRow drCount = dstAttendance.Tables[0].Rows[0];
+
+        lblCountPresent.Text = Convert.ToString(drCount["Present"]);
+        lblCountAbsent.Text = Convert.ToString(drCount["Absent"]);
+        lblCountLeaveTaken.Text = Convert.ToString(drCount["ApprovedLeave"]);
+        lblCountOnduty.Text = Convert.ToString(drCount["ApprovedOnDuty"]);
+        lblCountPunctuality.Text = Convert.ToString(drCount["Punctuality"]);
+        lblAttendanceSummary.Text = Convert.ToString(drCount["AttendanceSummary"]);
+        lblCountLateEntry.Text = Convert.ToString(drCount["LateEntry"]);
+        lblCountEarlyExit.Text = Convert.ToString(drCount["EarlyExit"]);
+        lblShiftNotAllocated.Text = Convert.ToString(drCount["ShiftNotAllocated"]);
+        lblCountOverTime.Text = Convert.ToString(drCount["OverTime"]);
+        lblCountDiscrepancy.Text = Convert.ToString(drCount["Discrepancy"]);
+        lblCountNoProcessRecord.Text = Convert.ToString(drCount["NonProcessed"]);
+
+        Session["TotalEmployee"] = "Total Employees : " + Convert.ToString(drCount["TotalEmployee"]);
+        Session["TotalEmployeePer"] = "Exceptions of " + Convert.ToString(drCount["TotalEmployee"]) + " Employees";
+
+        DataTable dtAttendance = new DataTable();
+        dtAttendance.Columns.Add("Topic");
+        dtAttendance.Columns.Add("ReportName");
+        dtAttendance.Columns.Add("Count");
+        dtAttendance.Rows.Add("Present", "MonthlyAttendance", lblCountPresent.Text);
+        dtAttendance.Rows.Add("Absent", "Absentees", lblCountAbsent.Text);
+        dtAttendance.Rows.Add("Approved Leave", "Leave", lblCountLeaveTaken.Text);
+        dtAttendance.Rows.Add("Approved OnDuty", "OnDuty", lblCountOnduty.Text);
+        dtAttendance.Rows.Add("Punctuality", "Punctuality", lblCountPunctuality.Text);
+        dtAttendance.Rows.Add("Attendance Summary", "AttendanceSummary", lblAttendanceSummary.Text);
+        dgrdException.DataSource = dtAttendance;
+        dgrdException.DataBind();
+
+        DataTable dtException = dtAttendance.Clone();
+        dtException.Rows.Add("Late Entry", "LateEntry", lblCountLateEntry.Text);
+        dtException.Rows.Add("Early Exit", "EarlyExit", lblCountEarlyExit.Text);
+        dtException.Rows.Add("Shift Not Allocated", "ShiftNotAllocated", lblShiftNotAllocated.Text);
+        dtException.Rows.Add("Approved Over Time", "OverTime", lblCountOverTime.Text);
+        dtException.Rows.Add("Discrepancy", "Discrepancy", lblCountDiscrepancy.Text);
+        dtException.Rows.Add("Non Processed Record", "Non Process", lblCountNoProcessRecord.Text);
+        dgdLeaveDetails.DataSource = dtException;
+        dgdLeaveDetails.DataBind();
+
+        DataTable dtApproval = dstAttendance.Tables[1];
+        gvBoardDetails.DataSource = dtApproval;
+        gvBoardDetails.DataBind();
+
+        btnLeavePending.Text = Convert.ToString(dtApproval.Rows[0]["Pending"]);
+        btnLeaveForwarded.Text = Convert.ToString(dtApproval.Rows[0]["Forwarded"]);
+        btnLeaveApproved.Text = Convert.ToString(dtApproval.Rows[0]["Approved"]);
+        btnOndutyPending.Text = Convert.ToString(dtApproval.Rows[1]["Pending"]);
+        btnOndutyForwarded.Text = Convert.ToString(dtApproval.Rows[1]["Forwarded"]);
+        btnOndutyApproved.Text = Convert.ToString(dtApproval.Rows[1]["Approved"]);
+        btnPermissionPending.Text = Convert.ToString(dtApproval.Rows[2]["Pending"]);
+        btnPermissionForwarded.Text = Convert.ToString(dtApproval.Rows[2]["Forwarded"]);
+        btnPermissionApproved.Text = Convert.ToString(dtApproval.Rows[2]["Approved"]);
+
+        string[] approvalArguments = { "Pending", "Forwarded", "Approved" };
+        BindChart(devPieChartAdd, ViewType.Pie, new string[] { "Present", "Absent", "LeaveTaken", "OnDuty", "Punctuality", "AttendanceSummary" }, dtAttendance);
+        BindChart(devPieChartAssign, ViewType.Pie3D, new string[] { "Present", "Absent", "Approved Leave", "Approved OnDuty", "Punctuality", "AttendanceSummary" }, dtAttendance);
+        BindChart(devchartException, ViewType.Pie, new string[] { "Late Entry", "Early Exit", "Shift Not Allocated", "App Over Time", "Discrepancy", "Non Process" }, dtException);
+        BindChart(devxchartException, ViewType.Pie3D, new string[] { "Late Entry", "Early Exit", "Shift Not Allocated", "Approved Over Time", "Discrepancy", "Non Processed Record" }, dtException);
+        BindChart(devChartLeave, ViewType.Pie, approvalArguments, dtApproval.Rows[0]);
+        BindChart(devChartOnduty, ViewType.Pie, approvalArguments, dtApproval.Rows[1]);
+        BindChart(devChartPermission, ViewType.Pie, approvalArguments, dtApproval.Rows[2]);
+        BindChart(devWebChartLeave, ViewType.Pie3D, approvalArguments, dtApproval.Rows[0]);
+        BindChart(devWebChartOnduty, ViewType.Pie3D, approvalArguments, dtApproval.Rows[1]);
+        BindChart(devWebChartPermission, ViewType.Pie3D, approvalArguments, dtApproval.Rows[2]);
+
+        WebChartControl1.Series.Clear();
+        Series seriesApproval = new Series("Approvals", ViewType.Pie);
+        foreach (string status in approvalArguments)
+        {
+            seriesApproval.Points.Add(new SeriesPoint(status, Convert.ToDouble(dtApproval.Compute("SUM(" + status + ")", ""))));
+        }
+        WebChartControl1.Series.Add(seriesApproval);
+
+        LoadRecentEntryPunches();
+        GetSanctionPageRight("1", "1", "1");
+        if (Convert.ToString(Session["newsClose"]) != "close")
+        {
+            LoadNews();
+        }
+    }
+
+    /// <summary>
+    /// Feeds the chart one point for each argument, with the count of the grid row in the same position.
+    /// </summary>
+    private void BindChart(WebChartControl chart, ViewType viewType, string[] arguments, DataTable dtCounts)
+    {
+        chart.Series.Clear();
+        Series series = new Series(chart.ID, viewType);
+        for (int i = 0; i < arguments.Length; i++)
+        {
+            series.Points.Add(new SeriesPoint(arguments[i], Convert.ToDouble(dtCounts.Rows[i]["Count"])));
+        }
+        chart.Series.Add(series);
+    }
+
+    /// <summary>
+    /// Feeds the chart the Pending, Forwarded and Approved counts of an approval row.
+    /// </summary>
+    private void BindChart(WebChartControl chart, ViewType viewType, string[] arguments, DataRow drApproval)
+    {
+        chart.Series.Clear();
+        Series series = new Series(chart.ID, viewType);
+        foreach (string status in arguments)
+        {
+            series.Points.Add(new SeriesPoint(status, Convert.ToDouble(drApproval[status])));
+        }
+        chart.Series.Add(series);
+    }
+
     private void LoadStrings(CultureInfo ci)
     {
         lnkbtnshiftNotAllocation.Text = rm.GetString("AllocateShift_Dashboard", ci);
@@ -570,7 +709,6 @@ public partial class DashBoard : Base.BasePage
         string msg = string.Empty;
         int EmpId = Convert.ToInt32(Session["EmpAutoID"]);
 
-        txtFrom.Text = string.Empty;
         if (txtFrom.Text != "")
         {
             string DtFormat = Convert.ToString(Session["MDateFormat"].ToString());
@@ -1643,9 +1781,9 @@ public partial class DashBoard : Base.BasePage
             {
                 Script += "window.open('Reports/TA_UI_Report_ReportViewer.aspx?ReportName=EarlyExit&dtFrom=" + FromDt + "&dtTo=" + FromDt + "&empid=" + Empno + "&shft=" + shift + "&EmpName=&Level=" + LevelName + "&EmpCategory=0&EmpType=0&ParentLevelId=" + Convert.ToInt32(Session["parentLevelId"]).ToString() + "&UserGroupName=" + Convert.ToString(Session["UserGroupName"]) + "&GradeLevel=" + Convert.ToString(Session["GradeLevel"]) + "&Normal=Normal&SwipeCard=&Designation=0&Gender=Both','','left=150px, top=200px, width=1000px, height=600px, scrollbars=yes, status=no, resizable=yes');";
             }
-            else if (ReportName == "LessHoursWorked")
+            else if (ReportName == "ShiftNotAllocated")
             {
-                Script += "window.open('Reports/TA_UI_Report_ReportViewer.aspx?ReportName=LessHoursWorked&dtFrom=" + FromDt + "&dtTo=" + FromDt + "&empid=" + Empno + "&shft=" + shift + "&EmpName=&Level=" + LevelName + "&EmpCategory=0&EmpType=0&ParentLevelId=" + Convert.ToInt32(Session["parentLevelId"]).ToString() + "&UserGroupName=" + Convert.ToString(Session["UserGroupName"]) + "&GradeLevel=" + Convert.ToString(Session["GradeLevel"]) + "&SwipeCard=&Designation=0&LessHoursWorked_SummaryOrDetail=D&Gender=Both','','left=150px, top=200px, width=1000px, height=600px, scrollbars=yes, status=no, resizable=yes');";
+                Script += "window.open('Reports/TA_UI_Report_ReportViewer.aspx?ReportName=ShiftNotAllocated&dtFrom=" + FromDt + "&dtTo=" + FromDt + "&empid=" + Empno + "&shft=" + shift + "&EmpName=&Level=" + LevelName + "&EmpCategory=0&EmpType=0&ParentLevelId=" + Convert.ToInt32(Session["parentLevelId"]) + "&UserGroupName=" + Convert.ToString(Session["UserGroupName"]) + "&GradeLevel=" + Convert.ToString(Session["GradeLevel"]) + "&SwipeCard=&Designation=0&Gender=Both','','left=10px, top=60px, width=1000px, height=600px, scrollbars=yes, status=no, resizable=yes');";
             }
             else if (ReportName == "OverTime")
             {
