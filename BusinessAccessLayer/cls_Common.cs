@@ -1,6 +1,8 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Globalization;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Web;
 
@@ -63,8 +65,12 @@ public class cls_Common
     public void SendMail(MailMessage message)
     {
         message.IsBodyHtml = true;
+        SmtpSection settings = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
         using (SmtpClient client = new SmtpClient())
         {
+            // Mono's SmtpClient takes the delivery method and pickup folder from no configuration: hand them on.
+            client.DeliveryMethod = settings.DeliveryMethod;
+            client.PickupDirectoryLocation = settings.SpecifiedPickupDirectory.PickupDirectoryLocation;
             client.Send(message);
         }
     }

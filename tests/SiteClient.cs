@@ -58,6 +58,14 @@ public sealed class SitePage
         return m.Groups[1].Value;
     }
 
+    /// <summary>The posted name of the field whose name ends with the suffix.</summary>
+    public string FieldName(string suffix)
+    {
+        Match m = Regex.Match(Html, "name=\"([^\"]*" + Regex.Escape(suffix) + ")\"");
+        Assert.True(m.Success, "no field " + suffix);
+        return m.Groups[1].Value;
+    }
+
     public bool Has(string id) => Html.Contains("id=\"" + id + "\"");
 
     /// <summary>The texts of the alert() calls the page carries.</summary>
@@ -66,11 +74,11 @@ public sealed class SitePage
     /// <summary>The name that posts back the link or button whose id ends with the suffix (from its __doPostBack call or name).</summary>
     public string PostBackName(string idSuffix)
     {
-        Match link = Regex.Match(Html, "id=\"([^\"]*" + Regex.Escape(idSuffix) + ")\"[^>]*href=\"javascript:__doPostBack\\(&#39;([^&]+)&#39;");
-        if (link.Success) return link.Groups[2].Value;
-        Match named = Regex.Match(Html, "name=\"([^\"]*)\"[^>]*id=\"[^\"]*" + Regex.Escape(idSuffix) + "\"");
+        Match link = Regex.Match(Html, "id=\"([^\"]*" + Regex.Escape(idSuffix) + ")(_-?\\d+)?\"[^>]*href=\"javascript:__doPostBack\\(&#39;(?<name>[^&]+)&#39;");
+        if (link.Success) return link.Groups["name"].Value;
+        Match named = Regex.Match(Html, "name=\"(?<name>[^\"]*)\"[^>]*id=\"[^\"]*" + Regex.Escape(idSuffix) + "(_-?\\d+)?\"");
         Assert.True(named.Success, "no control " + idSuffix);
-        return named.Groups[1].Value;
+        return named.Groups["name"].Value;
     }
 
     private static string Attr(string tag, string name)

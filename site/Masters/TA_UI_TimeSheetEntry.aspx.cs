@@ -1485,8 +1485,8 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         string strShiftDate = txtShiftDate.Text;
         string ProjectName, TaskName, ProjectDescription, SpenHours, SpentHours;
 
-        ProjectName = Convert.ToString(ddlProjectName.SelectedIndex);
-        TaskName = Convert.ToString(ddlTaskName.SelectedIndex);
+        ProjectName = Convert.ToString(ddlProjectName.SelectedValue);
+        TaskName = Convert.ToString(ddlTaskName.SelectedValue);
         ProjectDescription = Convert.ToString(txtProjectDescription.Text);
         SpenHours = (txtaddSpentHours.Text);
         SpentHours = (txtSpentHours.Text);
@@ -1700,7 +1700,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         {
             txtEmployeeIDs.Text = dsLGH.Tables["Table"].Rows[0]["EmployeeID"].ToString();
             txtShiftDate.Text = dsLGH.Tables["Table"].Rows[0]["ShiftDate"].ToString();
-            ddlProjectName.SelectedIndex = Convert.ToInt32(dsLGH.Tables["Table"].Rows[0]["ProjectID"].ToString());
+            ddlProjectName.SelectedValue = dsLGH.Tables["Table"].Rows[0]["ProjectID"].ToString();
             DataSet dsTaskDetails = new DataSet();
             dsTaskDetails = objTimeSheet.GetTaskDetailsUsingProject_Task(Convert.ToInt64(ddlProjectName.SelectedItem.Value), Convert.ToInt16(0));
             if (dsTaskDetails.Tables.Count > 0 && dsTaskDetails.Tables[0].Rows.Count > 0)
@@ -1713,7 +1713,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                 ddlTaskName.DataValueField = "TaskID";
                 ddlTaskName.DataBind();
             }
-            ddlTaskName.SelectedIndex = Convert.ToInt32(dsLGH.Tables["Table"].Rows[0]["TaskID"].ToString());
+            ddlTaskName.SelectedValue = dsLGH.Tables["Table"].Rows[0]["TaskID"].ToString();
             txtProjectDescription.Text = dsLGH.Tables["Table"].Rows[0]["TaskDiscription"].ToString();
             txtaddSpentHours.Text = dsLGH.Tables["Table"].Rows[0]["AllocateHours"].ToString();
             txtSpentHours.Text = dsLGH.Tables["Table"].Rows[0]["SpentHours"].ToString();
