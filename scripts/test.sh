@@ -6,4 +6,10 @@ export PORT=${PORT:-8081}
 "$root/scripts/db.sh" fresh
 trap '"$root/scripts/site.sh" stop' EXIT
 "$root/scripts/site.sh" start
-SITE_URL="http://127.0.0.1:$PORT/" dotnet test "$root/tests/TimeAttendance.Tests.csproj" --logger "console;verbosity=normal"
+out=$(mktemp)
+set +e
+SITE_URL="http://127.0.0.1:$PORT/" dotnet test "$root/tests/TimeAttendance.Tests.csproj" --logger "console;verbosity=normal" | tee "$out"
+status=${PIPESTATUS[0]}
+set -e
+sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/\2 passed, \1 failed/p' "$out" | tail -1
+exit "$status"
