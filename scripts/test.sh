@@ -11,5 +11,5 @@ set +e
 SITE_URL="http://127.0.0.1:$PORT/" dotnet test "$root/tests/TimeAttendance.Tests.csproj" --logger "console;verbosity=normal" | tee "$out"
 status=${PIPESTATUS[0]}
 set -e
-sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/\2 passed, \1 failed/p' "$out" | tail -1
+echo "$(grep -oP '^\s*Passed: \K\d+' "$out" | tail -1 || echo 0) passed, $(grep -oP '^\s*Failed: \K\d+' "$out" | tail -1 || echo 0) failed"
 exit "$status"

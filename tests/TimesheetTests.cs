@@ -60,13 +60,13 @@ public class TimesheetTests
         Assert.Contains("You have entered timesheet more than 24 hours, please correct the timing", over.Alerts());
         page = client.PostBack(over, over.PostBackName("imgbtnDelete"));
 
-        int mails = Directory.Exists(MailFolder) ? Directory.GetFiles(MailFolder).Length : 0;
+        string[] before = Directory.Exists(MailFolder) ? Directory.GetFiles(MailFolder) : Array.Empty<string>();
         SitePage submitted = client.PostBack(page, button: "btn_add");
         Assert.Contains("Timesheet entry saved successfully", submitted.Alerts());
         Assert.Equal(1, Count("SELECT COUNT(*) FROM TA_ProgressTask WHERE Emp_AutoId = 12 AND EntryDate = @d AND IsFinal = 1", ("@d", SqlDay(-3))));
-        string mail = Directory.GetFiles(MailFolder).Select(File.ReadAllText).Single(text => text.Contains("Timesheet Entry for " + SqlDay(-3)));
+        string mail = File.ReadAllText(Assert.Single(Directory.GetFiles(MailFolder).Except(before)));
+        Assert.Contains("Subject: Timesheet Entry for " + SqlDay(-3) + " | Anita Desai", mail);
         Assert.Contains("To: ravi.menon@example.com", mail);
-        Assert.Equal(mails + 1, Directory.GetFiles(MailFolder).Length);
 
         Assert.Contains("Timesheet entry is already entered for this date", client.PostBack(submitted, button: "btn_add").Alerts());
     }
