@@ -36,7 +36,6 @@ http {
     listen 127.0.0.1:$port;
     root $root/site;
     index Index.aspx;
-    location ~ ^/(bin|App_Code|App_GlobalResources|LicenseFile)/ { deny all; }
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;

@@ -2,6 +2,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server">
+    <meta charset="utf-8" />
     <title>Time and Attendance - Login</title>
     <link href="dist/css/site.css" rel="stylesheet" />
 </head>
