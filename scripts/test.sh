@@ -1,9 +1,10 @@
 #!/usr/bin/env bash
-# Builds and tests: a fresh demo database, the site on 127.0.0.1:${PORT:-8081}, the tests in tests/; stops the site it started.
+# Builds and tests: a fresh demo database with tests/test-data.sql, the site on 127.0.0.1:${PORT:-8081}, the tests in tests/; stops the site it started.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 export PORT=${PORT:-8081}
 "$root/scripts/db.sh" fresh
+mariadb < "$root/tests/test-data.sql"
 trap '"$root/scripts/site.sh" stop' EXIT
 "$root/scripts/site.sh" start
 out=$(mktemp)

@@ -66,7 +66,7 @@ public class TimesheetTests
         Assert.Equal(1, Count("SELECT COUNT(*) FROM TA_ProgressTask WHERE Emp_AutoId = 12 AND EntryDate = @d AND IsFinal = 1", ("@d", SqlDay(-3))));
         string mail = File.ReadAllText(Assert.Single(Directory.GetFiles(MailFolder).Except(before)));
         Assert.Contains("Subject: Timesheet Entry for " + SqlDay(-3) + " | Anita Desai", mail);
-        Assert.Contains("To: ravi.menon@example.com", mail);
+        Assert.Contains("To: ravi.menon@example.com, sanjay.gupta@example.com", mail); // the reporting-to and the sanction authority
 
         Assert.Contains("Timesheet entry is already entered for this date", client.PostBack(submitted, button: "btn_add").Alerts());
     }
@@ -123,8 +123,11 @@ public class TimesheetTests
     {
         SiteClient client = SiteClient.Login("anita", "anita123");
         SitePage page = client.Get(PagePath);
-        // Anita worked 08:00 today: 09:00 spent is refused.
-        Assert.Contains("Check Employee Actual Work Hours", SubmitForm(client, page, "lblSumbmit", "E011", Day(0), "1", "2", "04:00", "09:00").Alerts());
+        // Anita worked 08:00 today: 09:00 spent is refused, and the form keeps what was entered.
+        SitePage refused = SubmitForm(client, page, "lblSumbmit", "E011", Day(0), "1", "2", "04:00", "09:00");
+        Assert.Contains("Check Employee Actual Work Hours", refused.Alerts());
+        Assert.Equal(("E011", "1", "2", "09:00"), (refused.Fields()["txtEmployeeIDs"], refused.Fields()["ddlProjectName"], refused.Fields()["ddlTaskName"], refused.Fields()["txtSpentHours"]));
+        Assert.Contains("Select The Task Name", SubmitForm(client, page, "lblSumbmit", "E011", Day(0), "1", "0", "04:00", "03:00").Alerts());
         Assert.Contains("Check the Employee Actual Work Hours/ Shift Not Allocated", SubmitForm(client, page, "lblSumbmit", "E007", Day(0), "1", "2", "04:00", "01:00").Alerts());
 
         SitePage saved = SubmitForm(client, page, "lblSumbmit", "E011", Day(0), "1", "2", "04:00", "03:00");
@@ -182,5 +185,18 @@ public class TimesheetTests
         SitePage page = SiteClient.Login("kiran", "kiran123").Get(PagePath);
         Assert.Equal(HttpStatusCode.Found, page.Status);
         Assert.EndsWith("Masters/MasterLandingPage.aspx", page.Location);
+    }
+
+    [Fact]
+    public void UserWithoutTheDeleteRight_GetsNoDeleteButton_AlsoAfterAPostback()
+    {
+        SiteClient client = SiteClient.Login("rahul", "rahul123");
+        SitePage page = client.Get(PagePath);
+        Assert.Contains("Rules review", page.Html);
+        Assert.DoesNotContain("imgbtnDelete", page.Html);
+        page = client.PostBack(page, page.PostBackName("imgbtnEdit"));
+        page = client.PostBack(page, page.PostBackName("imgbtnCancel"));
+        Assert.Contains("imgbtnEdit", page.Html);
+        Assert.DoesNotContain("imgbtnDelete", page.Html);
     }
 }

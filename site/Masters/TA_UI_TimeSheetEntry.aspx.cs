@@ -157,7 +157,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                 ddlProjectName.DataValueField = "Project_Id";
                 ddlProjectName.DataBind();
             }
-            ddlProjectName.Dispose();
+            dsprojects.Dispose();
             BindTitle(ddlProjectName);
         }
 
@@ -260,7 +260,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                         export_startdate = Convert.ToString(Session["MDateFormat"]);
                         datepass = objcommon.DateTimeConvertion(export_startdate, txtShiftDate.Text, "D");
 
-                        DateTime dt1 = DateTime.Now;
+                        DateTime dt1 = DateTime.Today;
 
                         DateTime dt2 = DateTime.Parse(datepass);
                         TimeSpan tp = dt2.Subtract(dt1);
@@ -451,6 +451,10 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
             ds_Checkuser = objCheckUser.checkRights(280, Convert.ToInt32(Session["userGroup_Id"]), "");
             this.ViewState["vs_ds_Checkuser"] = ds_Checkuser;
         }
+        else
+        {
+            ds_Checkuser = (DataSet)this.ViewState["vs_ds_Checkuser"];
+        }
         if (ds_Checkuser.Tables.Count > 0)
         {
             if (ds_Checkuser.Tables[0].Rows.Count > 0)
@@ -560,7 +564,8 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                             ddlProjectNameEdit.DataValueField = "Project_Id";
                             ddlProjectNameEdit.DataBind();
                             ddlProjectNameEdit.Items.Insert(0, new ListItem("--Select--", "0"));
-                            ddlProjectNameEdit.Items.FindByValue(projectID).Selected = true;
+                            if (ddlProjectNameEdit.Items.FindByValue(projectID) != null)
+                                ddlProjectNameEdit.Items.FindByValue(projectID).Selected = true;
 
 
                             if (projectID != "0")
@@ -580,7 +585,8 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                                             ddlTask.DataBind();
                                         }
                                         ddlTask.Items.Insert(0, new ListItem("--Select--", "0"));
-                                        ddlTask.Items.FindByValue(taskID).Selected = true;
+                                        if (ddlTask.Items.FindByValue(taskID) != null)
+                                            ddlTask.Items.FindByValue(taskID).Selected = true;
                                     }
                                 }
                             }
@@ -830,7 +836,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                     export_startdate = Convert.ToString(Session["MDateFormat"]);
                     datepass = objcommon.DateTimeConvertion(export_startdate, txtShiftDate.Text, "D");
 
-                    DateTime dt1 = DateTime.Now;
+                    DateTime dt1 = DateTime.Today;
                     DateTime dt2 = DateTime.Parse(datepass);
                     TimeSpan tp = dt2.Subtract(dt1);
                     int days = tp.Days;
@@ -991,7 +997,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                     if (Convert.ToInt32(ConfigurationManager.AppSettings.Get("isRequiredEmail")) == 1)
                     {
                         SendMail(htmlMailData, employeeLevel, reportingMailID,
-                        employeeLevel, datepass, Employee_Name);
+                        sanctionAuthorityMailID, datepass, Employee_Name);
                     }
 
                     strScript = "alert('Timesheet entry saved successfully');";
@@ -1030,6 +1036,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
             }
         }
         txtShiftDate.Text = Convert.ToDateTime(System.DateTime.Now.ToShortDateString()).ToString(Convert.ToString(Session["MDateFormat"]));
+        BindCurrentDateTimeSheetEntries();
     }
 
 
@@ -1491,15 +1498,6 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         SpenHours = (txtaddSpentHours.Text);
         SpentHours = (txtSpentHours.Text);
         string script = string.Empty;
-        txtEmployeeIDs.Text = string.Empty;
-        txtShiftDate.Text = string.Empty;
-        ddlProjectName.SelectedIndex = 0;
-        ddlTaskName.SelectedIndex = 0;
-        ddlTaskName.DataSource = null;
-        ddlTaskName.DataBind();
-        txtProjectDescription.Text = string.Empty;
-        txtaddSpentHours.Text = string.Empty;
-        txtSpentHours.Text = string.Empty;
         if (SpentHours == "" || SpentHours == null)
         {
             SpentHours = "00:00";
@@ -1523,7 +1521,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
             return;
 
         }
-        if (TaskName == "-Select-" || TaskName == null)
+        if (TaskName == "-Select-" || TaskName == "0" || TaskName == null)
         {
             ScriptManager.RegisterStartupScript(Page, this.GetType(), "Alert", "alert('Select The Task Name');", true);
             return;
@@ -1598,6 +1596,15 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
             if (RowCount == 0)
             {
                 objTimeSheetEntry.InsertUpdateTaskSheetEntry(0, Convert.ToInt32(TaskName), Convert.ToInt32(ProjectName), 0, strShiftDate, strEmpCode, SpenHours, ProjectDescription, SpentHours, "00:00", strShiftDate, 1, strShiftDate, 0, "", "", 0, strShiftDate, "", 0, strShiftDate, "", status, 0, "I");
+                txtEmployeeIDs.Text = string.Empty;
+                txtShiftDate.Text = string.Empty;
+                ddlProjectName.SelectedIndex = 0;
+                ddlTaskName.SelectedIndex = 0;
+                ddlTaskName.DataSource = null;
+                ddlTaskName.DataBind();
+                txtProjectDescription.Text = string.Empty;
+                txtaddSpentHours.Text = string.Empty;
+                txtSpentHours.Text = string.Empty;
 
                 UpdatePanel2.Update();
 
