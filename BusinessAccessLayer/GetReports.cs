@@ -43,7 +43,7 @@ public class GetReports
     }
 
     public DataSet SelectMonthlyAttendance_Ardlysis(string employeeName, string fromDate, string toDate, string minWorkHours, string level,
-        string employeeId, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation,
+        string employeeId, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation,
         string gender, int shiftId, int isSummary, long empAutoId, int isDashboard)
     {
         return Report("Proc_TA_RptMonthlyAttendance", fromDate, toDate, employeeId, shiftId, level, gender);

@@ -61,6 +61,10 @@ public class DashboardTests
 
         SitePage absent = client.PostBack(page, "dgrdException$ctl03$lnkCount");
         Assert.Contains("ReportName=Absentees&dtFrom=" + date, absent.Html);
+
+        // A group name with an apostrophe goes into the address encoded, so the script still runs.
+        var (rahul, rahulPage) = Open("rahul", "rahul123");
+        Assert.Contains("&UserGroupName=Engineers%27+Group&", rahul.PostBack(rahulPage, rahulPage.LinkAround("lblCountPresent")).Html);
     }
 
     [Fact]
@@ -85,6 +89,10 @@ public class DashboardTests
         Assert.Equal("Transactions/TA_UI_Transactions_LeaveSanctionView.aspx?LevelId=1&Status=Pending&From_Date=" + Today + "&To_Date=" + Today + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=", leave.Location.Replace("/Transactions", "Transactions"));
         SitePage onduty = client.PostBack(page, "btnOndutyApproved");
         Assert.Contains("TA_UI_Transactions_OnDutySanctionView.aspx?EmpId=&EmpName=&EmpCategory=0&EmpType=0&FromDate=" + Today, onduty.Location);
+
+        // Back from a sanction view, the dashboard shows the tab that was open.
+        client.PostBack(page, page.PostBackName("btnGo"), new() { [page.FieldName("hdAttendance")] = "2" });
+        Assert.Contains("$('#tablist1 a[href=\"#tab2\"]').tab('show');", client.Get("DashBoard.aspx?From_Date=" + Today).Html);
     }
 
     [Fact]
@@ -101,9 +109,13 @@ public class DashboardTests
     public void Logout_EndsTheSessionAndRecordsIt()
     {
         var (client, page) = Open("admin", "admin123");
+        var (other, otherPage) = Open("admin", "admin123");
         SitePage answer = client.PostBack(page, "lbtn_logout");
         Assert.EndsWith("/Index.aspx", answer.Location);
         Assert.EndsWith("/Index.aspx", client.Get("DashBoard.aspx").Location);
+        // The same user's other session ends too, though the first logout took the login's cache entry.
+        other.PostBack(otherPage, "lbtn_logout");
+        Assert.EndsWith("/Index.aspx", other.Get("DashBoard.aspx").Location);
         Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT LastLogout > NOW() - INTERVAL 1 MINUTE FROM TA_Login WHERE LoginId = 'admin'")));
     }
 
