@@ -56,7 +56,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         if (!Page.IsPostBack)
         {
             txtShiftDate.Text = Convert.ToDateTime(System.DateTime.Now.ToShortDateString()).ToString(Convert.ToString(Session["MDateFormat"]));
-            objcommon.menu("ManualTransaction", Convert.ToString(285));
+            objcommon.menu("ManualTransaction", "285");
             UserRights();
             getLeaveTypeDetails();
             BindCurrentDateTimeSheetEntries();
@@ -210,7 +210,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
     protected void BindCurrentDateTimeSheetEntries()
     {
         DataTable dtTimesheet = new DataTable();
-        dtTimesheet = objTimeSheet.GetCurrentDateProgressDetails(Convert.ToString(txtShiftDate.Text), Convert.ToInt64(Session["EmpAutoID"]));
+        dtTimesheet = objTimeSheet.GetCurrentDateProgressDetails(txtShiftDate.Text, Convert.ToInt64(Session["EmpAutoID"]));
         if (dtTimesheet.Rows.Count > 0)
         {
             gvTaskEntry.DataSource = dtTimesheet;
@@ -276,7 +276,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
 
 
                         //Previous Days Validation 
-                        if (days < (-560))
+                        if (days < -560)
                         {
                             strScript = "alert('Timesheet entry should not be allowed to enter for very past date');";
 
@@ -289,7 +289,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                     int value = 0;
                     int halfDayvalue = 0;
 
-                    value = objLeaveApplicationEventData.CheckLeaveApplication(Convert.ToInt32(Session["EmpAutoID"]), datepass, datepass, Convert.ToInt32(workFromHomeLeaveTypeID));
+                    value = objLeaveApplicationEventData.CheckLeaveApplication(Convert.ToInt32(Session["EmpAutoID"]), datepass, datepass, workFromHomeLeaveTypeID);
                     halfDayvalue = objLeaveApplicationEventData.CheckHalfDayLeave(Convert.ToInt32(Session["EmpAutoID"]), datepass, datepass, "First Half", "Second Half");
                     if (value != 0 || halfDayvalue != 0)
                     {
@@ -330,14 +330,14 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                                 return;
                             }
 
-                            if (Convert.ToString(txtTaskDescription.Text) == "")
+                            if (txtTaskDescription.Text == "")
                             {
                                 script = "alert('Enter task description before saving');";
                                 ScriptManager.RegisterClientScriptBlock(sender as Control, this.GetType(), "alert", script, true);
                                 return;
                             }
 
-                            if (Convert.ToString(txtSpentHours.Text) == "")
+                            if (txtSpentHours.Text == "")
                             {
                                 script = "alert('Enter task spent hours,before Saving');";
                                 ScriptManager.RegisterClientScriptBlock(sender as Control, this.GetType(), "alert", script, true);
@@ -352,9 +352,9 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
 
 
                             objTimeSheet.InsertTimesheetEntry(
-                                                Convert.ToInt64(ddlTask.SelectedItem.Value), Convert.ToInt64(ddlProjectName.SelectedItem.Value), Convert.ToString(lblTaskHours.Text),
-                                               Convert.ToString(txtTaskDescription.Text), Convert.ToString(txtSpentHours.Text), Convert.ToInt64(Session["EmpAutoID"]), finalApprovalStatus,
-                                               Convert.ToString(txtShiftDate.Text), "I");
+                                                Convert.ToInt64(ddlTask.SelectedItem.Value), Convert.ToInt64(ddlProjectName.SelectedItem.Value), lblTaskHours.Text,
+                                               txtTaskDescription.Text, txtSpentHours.Text, Convert.ToInt64(Session["EmpAutoID"]), finalApprovalStatus,
+                                               txtShiftDate.Text, "I");
                         }
                         BindCurrentDateTimeSheetEntries();
                     }
@@ -428,9 +428,9 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
 
 
             objTimeSheet.InsertTimesheetEntry(
-                                Convert.ToInt64(ddlTask.SelectedItem.Value), Convert.ToInt64(ddlProjectName.SelectedItem.Value), Convert.ToString(lblTaskHours.Text),
-                               Convert.ToString(txtTaskDescription.Text), Convert.ToString(txtSpentHours.Text), Convert.ToInt64(Session["EmpAutoID"]), finalApprovalStatus,
-                               Convert.ToString(txtShiftDate.Text),"U");
+                                Convert.ToInt64(ddlTask.SelectedItem.Value), Convert.ToInt64(ddlProjectName.SelectedItem.Value), lblTaskHours.Text,
+                               txtTaskDescription.Text, txtSpentHours.Text, Convert.ToInt64(Session["EmpAutoID"]), finalApprovalStatus,
+                               txtShiftDate.Text,"U");
 
 
         }
@@ -520,7 +520,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
             TextBox txtTaskDescription = (TextBox)e.Row.FindControl("txtedit_TaskDesc");
             TextBox txtSpentHours = (TextBox)e.Row.FindControl("txtEditSpentHours");
 
-            if (ddlProjectNameEdit != null && ddlTask != null && lblTaskHours != null && txtTaskDescription != null && txtSpentHours != null && txtSpentHours != null)
+            if (ddlProjectNameEdit != null && ddlTask != null && lblTaskHours != null && txtTaskDescription != null && txtSpentHours != null)
             {
                 string projectID = DataBinder.Eval(e.Row.DataItem, "ProjectID").ToString();
                 string taskID = DataBinder.Eval(e.Row.DataItem, "TaskID").ToString();
@@ -573,7 +573,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                                 if (ddlTask != null)
                                 {
                                     DataSet dsTaskDetails = new DataSet();
-                                    dsTaskDetails = objTimeSheet.GetTaskDetailsUsingProject_Task(Convert.ToInt64(ddlProjectNameEdit.SelectedItem.Value), Convert.ToInt16(0));
+                                    dsTaskDetails = objTimeSheet.GetTaskDetailsUsingProject_Task(Convert.ToInt64(ddlProjectNameEdit.SelectedItem.Value), 0);
                                     if (dsTaskDetails.Tables.Count > 0)
                                     {
                                         if (dsTaskDetails.Tables[0].Rows.Count > 0)
@@ -694,13 +694,13 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         {
             DropDownList ddlTasks = (DropDownList)row.FindControl("ddlTaskListAdd");
             Label lblTaskHours = (Label)row.FindControl("lbldefinedHoursAdd");
-            if (Convert.ToInt64(ddlProjectName.SelectedIndex) != 0)
+            if (ddlProjectName.SelectedIndex != 0)
             {
                 if (ddlTasks != null)
                 {
 
                     DataSet dsTaskDetails = new DataSet();
-                    dsTaskDetails = objTimeSheet.GetTaskDetailsUsingProject_Task(Convert.ToInt64(ddlProjectName.SelectedItem.Value), Convert.ToInt16(0));
+                    dsTaskDetails = objTimeSheet.GetTaskDetailsUsingProject_Task(Convert.ToInt64(ddlProjectName.SelectedItem.Value), 0);
                     if (dsTaskDetails.Tables.Count > 0)
                     {
                         if (dsTaskDetails.Tables[0].Rows.Count > 0)
@@ -753,7 +753,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         if (ddlTasks != null)
         {
             Label lblTaskHours = (Label)row.FindControl("lbldefinedHoursAdd");
-            if (Convert.ToInt64(ddlTasks.SelectedIndex) != 0)
+            if (ddlTasks.SelectedIndex != 0)
             {
                 DropDownList ddlProjectName = (DropDownList)row.FindControl("ddlProjectNameAdd");
                 if (lblTaskHours != null && ddlProjectName != null)
@@ -851,7 +851,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
 
 
                     //Previous Days Validation 
-                    if (days < (-660))
+                    if (days < -660)
                     {
                         strScript = "alert('Timesheet entry should not be allowed to enter for very past date');";
 
@@ -863,7 +863,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                 //checking weather work from home leave has been applied or not
                 int value = 0;
                 int halfDayvalue = 0;
-                value = objLeaveApplicationEventData.CheckLeaveApplication(Convert.ToInt32(Session["EmpAutoID"]), datepass, datepass, Convert.ToInt32(workFromHomeLeaveTypeID));
+                value = objLeaveApplicationEventData.CheckLeaveApplication(Convert.ToInt32(Session["EmpAutoID"]), datepass, datepass, workFromHomeLeaveTypeID);
                 halfDayvalue = objLeaveApplicationEventData.CheckHalfDayLeave(Convert.ToInt32(Session["EmpAutoID"]), datepass, datepass, "First Half", "Second Half");
 
                 if (value != 0 || halfDayvalue != 0)
@@ -1412,12 +1412,12 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
     protected void ddlProjectName_SelectedIndexChanged(object sender, EventArgs e)
     {
         ddlTaskName.Items.Clear();
-        if (Convert.ToInt64(ddlProjectName.SelectedIndex) != 0)
+        if (ddlProjectName.SelectedIndex != 0)
         {
             int projectID = ddlProjectName.SelectedIndex;
             DataSet dsTaskDetails = new DataSet();
 
-            dsTaskDetails = objTimeSheet.GetTaskDetailsUsingProject_Task(Convert.ToInt64(ddlProjectName.SelectedItem.Value), Convert.ToInt16(0));
+            dsTaskDetails = objTimeSheet.GetTaskDetailsUsingProject_Task(Convert.ToInt64(ddlProjectName.SelectedItem.Value), 0);
             if (dsTaskDetails.Tables.Count > 0)
             {
                 if (dsTaskDetails.Tables[0].Rows.Count > 0)
@@ -1492,11 +1492,11 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         string strShiftDate = txtShiftDate.Text;
         string ProjectName, TaskName, ProjectDescription, SpenHours, SpentHours;
 
-        ProjectName = Convert.ToString(ddlProjectName.SelectedValue);
-        TaskName = Convert.ToString(ddlTaskName.SelectedValue);
-        ProjectDescription = Convert.ToString(txtProjectDescription.Text);
-        SpenHours = (txtaddSpentHours.Text);
-        SpentHours = (txtSpentHours.Text);
+        ProjectName = ddlProjectName.SelectedValue;
+        TaskName = ddlTaskName.SelectedValue;
+        ProjectDescription = txtProjectDescription.Text;
+        SpenHours = txtaddSpentHours.Text;
+        SpentHours = txtSpentHours.Text;
         string script = string.Empty;
         if (SpentHours == "" || SpentHours == null)
         {
@@ -1541,7 +1541,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         }
         DataSet dsLGH = new DataSet();
         DataSet dsLGHs = new DataSet();
-        dsLGH = objTimeSheetEntry.GridSelectTaskSheetEntry(strEmpCode, Convert.ToDateTime(strShiftDate), (0));
+        dsLGH = objTimeSheetEntry.GridSelectTaskSheetEntry(strEmpCode, Convert.ToDateTime(strShiftDate), 0);
         int RowCount = dsLGH.Tables["Table"].Rows.Count;
         String Hrs = string.Empty;
         DateTime dtp = Convert.ToDateTime(strShiftDate);
@@ -1550,7 +1550,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         int Hrsval = 0;
         if (dsLGHs.Tables["Table"].Rows.Count > 0)
         {
-            Hrs = Convert.ToString(dsLGHs.Tables["Table"].Rows[0]["HrsWork"].ToString());
+            Hrs = dsLGHs.Tables["Table"].Rows[0]["HrsWork"].ToString();
             if (Hrs != null && Hrs != "" && Hrs != "00:00")
             {
                 TimeSpan userenter = TimeSpan.Parse(SpentHours);
@@ -1558,7 +1558,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                 if (userenter > Otime)
                 {
                     script = "<script type='text/javascript'>alert('Check Employee Actual Work Hours');</script>";
-                    ((Page)this).ClientScript.RegisterStartupScript(this.GetType(), "DelAlert2", script);
+                    ClientScript.RegisterStartupScript(this.GetType(), "DelAlert2", script);
                     return;
                 }
 
@@ -1572,7 +1572,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         else
         {
             script = "<script type='text/javascript'>alert('Check the Employee Actual Work Hours/ Shift Not Allocated');</script>";
-            ((Page)this).ClientScript.RegisterStartupScript(this.GetType(), "DelAlert2", script);
+            ClientScript.RegisterStartupScript(this.GetType(), "DelAlert2", script);
             return;
 
         }
@@ -1623,7 +1623,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
             else
             {
                 script = "<script type='text/javascript'>alert('Employee TimeSheet Already Saved on same Date');</script>";
-                ((Page)this).ClientScript.RegisterStartupScript(this.GetType(), "DelAlert2", script);
+                ClientScript.RegisterStartupScript(this.GetType(), "DelAlert2", script);
                 return;
             }
         }
@@ -1702,14 +1702,14 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         int intPosition = Convert.ToInt32(btnedit.CommandName);
         Session["gintTimeSheet"] = intPosition;
         DataSet dsLGH = new DataSet();
-        dsLGH = objTimeSheetEntry.GridSelectTaskSheetEntry("", Convert.ToDateTime("1990-01-01 00:00:00"), (intPosition));
+        dsLGH = objTimeSheetEntry.GridSelectTaskSheetEntry("", Convert.ToDateTime("1990-01-01 00:00:00"), intPosition);
         if (dsLGH.Tables["Table"].Rows.Count > 0)
         {
             txtEmployeeIDs.Text = dsLGH.Tables["Table"].Rows[0]["EmployeeID"].ToString();
             txtShiftDate.Text = dsLGH.Tables["Table"].Rows[0]["ShiftDate"].ToString();
             ddlProjectName.SelectedValue = dsLGH.Tables["Table"].Rows[0]["ProjectID"].ToString();
             DataSet dsTaskDetails = new DataSet();
-            dsTaskDetails = objTimeSheet.GetTaskDetailsUsingProject_Task(Convert.ToInt64(ddlProjectName.SelectedItem.Value), Convert.ToInt16(0));
+            dsTaskDetails = objTimeSheet.GetTaskDetailsUsingProject_Task(Convert.ToInt64(ddlProjectName.SelectedItem.Value), 0);
             if (dsTaskDetails.Tables.Count > 0 && dsTaskDetails.Tables[0].Rows.Count > 0)
             {
                 ddlTaskName.DataSource = null;
@@ -1758,16 +1758,16 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
             dsLGHs = objTimeSheetEntry.EmployeeWorkHoursValidation(empcode, shiftdate);
             if (dsLGHs.Tables["Table"].Rows.Count > 0)
             {
-                Hrs = Convert.ToString(dsLGHs.Tables["Table"].Rows[0]["HrsWork"].ToString());
+                Hrs = dsLGHs.Tables["Table"].Rows[0]["HrsWork"].ToString();
                 if (Hrs != null && Hrs != "" && Hrs != "00:00")
                 {
                     TimeSpan userenter = TimeSpan.Parse(val);
                     TimeSpan Otime = TimeSpan.Parse(Hrs);
                     if (userenter > Otime)
                     {
-                        txt.Text = Hrs.ToString();
+                        txt.Text = Hrs;
                         string script = "<script type='text/javascript'>alert('Check Employee Actual Work Hours');</script>";
-                        ((Page)this).ClientScript.RegisterStartupScript(this.GetType(), "DelAlert2", script);
+                        ClientScript.RegisterStartupScript(this.GetType(), "DelAlert2", script);
                         return;
                     }
 
@@ -1794,7 +1794,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         string filename = string.Format("Late Entry Report -{0:d}", System.DateTime.Now).Replace("/", "-").Replace(" ", "");
         ASPxGridViewExporter1.FileName = filename;
         ASPxGridViewExporter1.PaperKind = PaperKind.A3;
-        ASPxGridViewExporter1.PageHeader.Center = "Late Entry report From - " + Convert.ToString(System.DateTime.Now) + " To - " + Convert.ToString(System.DateTime.Now) + "";
+        ASPxGridViewExporter1.PageHeader.Center = "Late Entry report From - " + Convert.ToString(System.DateTime.Now) + " To - " + Convert.ToString(System.DateTime.Now);
 
         switch (lbkbtn.CommandName)
         {
