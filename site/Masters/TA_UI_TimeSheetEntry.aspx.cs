@@ -15,8 +15,6 @@ using System.Web.UI.WebControls;
 
 public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
 {
-    private cls_master_levels class1 = new cls_master_levels();
-    private DataSet dsProject = new DataSet();
     private cls_Common objcommon = new cls_Common();
     private Cls_CheckUser objCheckUser = new Cls_CheckUser();
     private DataSet ds_Checkuser = new DataSet();
@@ -463,8 +461,6 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                 LinkButton imgbtnEdit = (LinkButton)e.Row.FindControl("imgbtnEdit");
                 LinkButton imgbtnDelete = (LinkButton)e.Row.FindControl("imgbtnDelete");
 
-                Label lblback = (Label)e.Row.FindControl("lblbackslash");
-                Label lbledit = (Label)e.Row.FindControl("lblbackslash1");
                 if (imgbtnAdd != null)
                 {
                     if (ds_Checkuser.Tables[0].Rows[0]["addPrv"] != DBNull.Value && Convert.ToInt32(ds_Checkuser.Tables[0].Rows[0]["addPrv"]) == 1)
@@ -932,9 +928,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                             EmployeeFullNameLabel = Convert.ToString(dsEmployeeDetails.Tables[0].Rows[0]["Employee_FirstName"]);
                             Employee_LastName = Convert.ToString(dsEmployeeDetails.Tables[0].Rows[0]["Employee_LastName"]);
 
-                            Convert.ToString(dsEmployeeDetails.Tables[0].Rows[0]["Employee_Code_Id"]);
                             Employee_Name = EmployeeFullNameLabel + " " + Employee_LastName;
-                            Convert.ToString(dsEmployeeDetails.Tables[0].Rows[0]["levelName"]);
                             employeeLevel = "";
 
                         }
@@ -1051,14 +1045,9 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
     /// <param name="empName"></param>
     private void SendMail(string strHtml, string fromEmailID, string ToEmailID, string ccEmailID, string entryDate, string empName)
     {
-        string EmailFrom = string.Empty;
-
         MailMessage ReminderNotification = new MailMessage();
-        string emailBodyText;
         try
         {
-            DataTable dtMailSettings = new DataTable();
-
             if (fromEmailID != "")
             {
                 ReminderNotification.From = new MailAddress(fromEmailID);
@@ -1080,9 +1069,8 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
             }
 
             ReminderNotification.Subject = "Timesheet Entry for " + entryDate + " | " + empName;
-            emailBodyText = strHtml;
-            ReminderNotification.Body = emailBodyText;
-            ReminderNotification.Body = ReminderNotification.Body.Replace("<<LinkData>>", Convert.ToString(Session["HostServerURL"]) + "?ApprovalType=" + "TimesheetEntry");
+            ReminderNotification.Body = strHtml;
+            ReminderNotification.Body = ReminderNotification.Body.Replace("<<LinkData>>", Convert.ToString(Session["HostServerURL"]) + "?ApprovalType=TimesheetEntry");
             objcommon.SendMail(ReminderNotification);
 
         }
@@ -1414,7 +1402,6 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         ddlTaskName.Items.Clear();
         if (ddlProjectName.SelectedIndex != 0)
         {
-            int projectID = ddlProjectName.SelectedIndex;
             DataSet dsTaskDetails = new DataSet();
 
             dsTaskDetails = objTimeSheet.GetTaskDetailsUsingProject_Task(Convert.ToInt64(ddlProjectName.SelectedItem.Value), 0);
@@ -1587,10 +1574,6 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         }
 
 
-        if(dsLGH.Tables["Table"].Rows.Count >0)
-        {
-            int intProjectTaskDetailId =Convert.ToInt32(dsLGH.Tables["Table"].Rows[0]["ProjectTaskDetailID"].ToString());
-        }
         if (Hrsval == 1)
         {
             if (RowCount == 0)
@@ -1729,7 +1712,6 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
 
     protected void grv_LateIn_RowUpdated(object sender, DevExpress.Web.Data.ASPxDataUpdatedEventArgs e)
     {
-        string str = e.ToString();
     }
 
 
