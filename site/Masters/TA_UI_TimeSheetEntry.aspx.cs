@@ -231,7 +231,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
     {
         if (e.CommandName.Equals("ADD"))
         {
-            string export_startdate = string.Empty;
+            string dateFormat = string.Empty;
             string datepass = string.Empty;
             string finalApprovalStatus = "Pending";
             getLeaveTypeDetails();
@@ -255,8 +255,8 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
 
                     if (txtShiftDate.Text != string.Empty)
                     {
-                        export_startdate = Convert.ToString(Session["MDateFormat"]);
-                        datepass = objcommon.DateTimeConvertion(export_startdate, txtShiftDate.Text, "D");
+                        dateFormat = Convert.ToString(Session["MDateFormat"]);
+                        datepass = objcommon.DateTimeConvertion(dateFormat, txtShiftDate.Text, "D");
 
                         DateTime dt1 = DateTime.Today;
 
@@ -814,7 +814,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         {
             if (Convert.ToString(Session["EmployeeId"]) != "admin")
             {
-                string export_startdate = string.Empty;
+                string dateFormat = string.Empty;
                 string datepass = string.Empty;
 
                 if (txtShiftDate.Text == string.Empty)
@@ -829,8 +829,8 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
 
                 if (txtShiftDate.Text != string.Empty)
                 {
-                    export_startdate = Convert.ToString(Session["MDateFormat"]);
-                    datepass = objcommon.DateTimeConvertion(export_startdate, txtShiftDate.Text, "D");
+                    dateFormat = Convert.ToString(Session["MDateFormat"]);
+                    datepass = objcommon.DateTimeConvertion(dateFormat, txtShiftDate.Text, "D");
 
                     DateTime dt1 = DateTime.Today;
                     DateTime dt2 = DateTime.Parse(datepass);
@@ -1300,7 +1300,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         string taskName = ddlTaskName.SelectedItem.Text;
         string taskID = ddlTaskName.SelectedItem.Value;
         string projectDescriptionText = txtProjectDescription.Text;
-        string texChanged = txtaddSpentHours.Text;
+        string allocatedHours = txtaddSpentHours.Text;
         string Spenthours = txtSpentHours.Text;
         if (Spenthours == "" || Spenthours == null)
         {
@@ -1331,7 +1331,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
             ScriptManager.RegisterStartupScript(Page, this.GetType(), "Alert", "alert('Enter the Project/ Task Description');", true);
             return;
         }
-        if (texChanged == "" || texChanged == null)
+        if (allocatedHours == "" || allocatedHours == null)
         {
             ScriptManager.RegisterStartupScript(Page, this.GetType(), "Alert", "alert('Enter the Allocated Hours');", true);
             return;
@@ -1356,7 +1356,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
             TaskID = taskID,
             TaskName = taskName,
             Description = projectDescriptionText,
-            AllocatedHours = texChanged,
+            AllocatedHours = allocatedHours,
             spentHours = Spenthours
         };
 
@@ -1477,12 +1477,12 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
 
         string strEmpCode = txtEmployeeIDs.Text;
         string strShiftDate = txtShiftDate.Text;
-        string ProjectName, TaskName, ProjectDescription, SpenHours, SpentHours;
+        string ProjectID, TaskID, ProjectDescription, AllocatedHours, SpentHours;
 
-        ProjectName = ddlProjectName.SelectedValue;
-        TaskName = ddlTaskName.SelectedValue;
+        ProjectID = ddlProjectName.SelectedValue;
+        TaskID = ddlTaskName.SelectedValue;
         ProjectDescription = txtProjectDescription.Text;
-        SpenHours = txtaddSpentHours.Text;
+        AllocatedHours = txtaddSpentHours.Text;
         SpentHours = txtSpentHours.Text;
         string script = string.Empty;
         if (SpentHours == "" || SpentHours == null)
@@ -1502,13 +1502,13 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
 
         }
 
-        if (ProjectName == "-Select-" || ProjectName == null)
+        if (ProjectID == "-Select-" || ProjectID == null)
         {
             ScriptManager.RegisterStartupScript(Page, this.GetType(), "Alert", "alert('Select the Project Name ');", true);
             return;
 
         }
-        if (TaskName == "-Select-" || TaskName == "0" || TaskName == null)
+        if (TaskID == "-Select-" || TaskID == "0" || TaskID == null)
         {
             ScriptManager.RegisterStartupScript(Page, this.GetType(), "Alert", "alert('Select The Task Name');", true);
             return;
@@ -1520,24 +1520,24 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
             return;
 
         }
-        if (SpenHours == "" || SpenHours == null)
+        if (AllocatedHours == "" || AllocatedHours == null)
         {
             ScriptManager.RegisterStartupScript(Page, this.GetType(), "Alert", "alert('Enter the Allocated Hours');", true);
             return;
 
         }
-        DataSet dsLGH = new DataSet();
-        DataSet dsLGHs = new DataSet();
-        dsLGH = objTimeSheetEntry.GridSelectTaskSheetEntry(strEmpCode, Convert.ToDateTime(strShiftDate), 0);
-        int RowCount = dsLGH.Tables["Table"].Rows.Count;
+        DataSet dsTaskSheetEntry = new DataSet();
+        DataSet dsWorkHours = new DataSet();
+        dsTaskSheetEntry = objTimeSheetEntry.GridSelectTaskSheetEntry(strEmpCode, Convert.ToDateTime(strShiftDate), 0);
+        int RowCount = dsTaskSheetEntry.Tables["Table"].Rows.Count;
         String Hrs = string.Empty;
         DateTime dtp = Convert.ToDateTime(strShiftDate);
         strShiftDate = dtp.ToString("yyyy-MM-dd");
-        dsLGHs = objTimeSheetEntry.EmployeeWorkHoursValidation(strEmpCode, strShiftDate);
+        dsWorkHours = objTimeSheetEntry.EmployeeWorkHoursValidation(strEmpCode, strShiftDate);
         int Hrsval = 0;
-        if (dsLGHs.Tables["Table"].Rows.Count > 0)
+        if (dsWorkHours.Tables["Table"].Rows.Count > 0)
         {
-            Hrs = dsLGHs.Tables["Table"].Rows[0]["HrsWork"].ToString();
+            Hrs = dsWorkHours.Tables["Table"].Rows[0]["HrsWork"].ToString();
             if (Hrs != null && Hrs != "" && Hrs != "00:00")
             {
                 TimeSpan userenter = TimeSpan.Parse(SpentHours);
@@ -1578,7 +1578,7 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         {
             if (RowCount == 0)
             {
-                objTimeSheetEntry.InsertUpdateTaskSheetEntry(0, Convert.ToInt32(TaskName), Convert.ToInt32(ProjectName), 0, strShiftDate, strEmpCode, SpenHours, ProjectDescription, SpentHours, "00:00", strShiftDate, 1, strShiftDate, 0, "", "", 0, strShiftDate, "", 0, strShiftDate, "", status, 0, "I");
+                objTimeSheetEntry.InsertUpdateTaskSheetEntry(0, Convert.ToInt32(TaskID), Convert.ToInt32(ProjectID), 0, strShiftDate, strEmpCode, AllocatedHours, ProjectDescription, SpentHours, "00:00", strShiftDate, 1, strShiftDate, 0, "", "", 0, strShiftDate, "", 0, strShiftDate, "", status, 0, "I");
                 txtEmployeeIDs.Text = string.Empty;
                 txtShiftDate.Text = string.Empty;
                 ddlProjectName.SelectedIndex = 0;
@@ -1684,13 +1684,13 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         LinkButton btnedit = sender as LinkButton;
         int intPosition = Convert.ToInt32(btnedit.CommandName);
         Session["gintTimeSheet"] = intPosition;
-        DataSet dsLGH = new DataSet();
-        dsLGH = objTimeSheetEntry.GridSelectTaskSheetEntry("", Convert.ToDateTime("1990-01-01 00:00:00"), intPosition);
-        if (dsLGH.Tables["Table"].Rows.Count > 0)
+        DataSet dsTaskSheetEntry = new DataSet();
+        dsTaskSheetEntry = objTimeSheetEntry.GridSelectTaskSheetEntry("", Convert.ToDateTime("1990-01-01 00:00:00"), intPosition);
+        if (dsTaskSheetEntry.Tables["Table"].Rows.Count > 0)
         {
-            txtEmployeeIDs.Text = dsLGH.Tables["Table"].Rows[0]["EmployeeID"].ToString();
-            txtShiftDate.Text = dsLGH.Tables["Table"].Rows[0]["ShiftDate"].ToString();
-            ddlProjectName.SelectedValue = dsLGH.Tables["Table"].Rows[0]["ProjectID"].ToString();
+            txtEmployeeIDs.Text = dsTaskSheetEntry.Tables["Table"].Rows[0]["EmployeeID"].ToString();
+            txtShiftDate.Text = dsTaskSheetEntry.Tables["Table"].Rows[0]["ShiftDate"].ToString();
+            ddlProjectName.SelectedValue = dsTaskSheetEntry.Tables["Table"].Rows[0]["ProjectID"].ToString();
             DataSet dsTaskDetails = new DataSet();
             dsTaskDetails = objTimeSheet.GetTaskDetailsUsingProject_Task(Convert.ToInt64(ddlProjectName.SelectedItem.Value), 0);
             if (dsTaskDetails.Tables.Count > 0 && dsTaskDetails.Tables[0].Rows.Count > 0)
@@ -1703,10 +1703,10 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
                 ddlTaskName.DataValueField = "TaskID";
                 ddlTaskName.DataBind();
             }
-            ddlTaskName.SelectedValue = dsLGH.Tables["Table"].Rows[0]["TaskID"].ToString();
-            txtProjectDescription.Text = dsLGH.Tables["Table"].Rows[0]["TaskDiscription"].ToString();
-            txtaddSpentHours.Text = dsLGH.Tables["Table"].Rows[0]["AllocateHours"].ToString();
-            txtSpentHours.Text = dsLGH.Tables["Table"].Rows[0]["SpentHours"].ToString();
+            ddlTaskName.SelectedValue = dsTaskSheetEntry.Tables["Table"].Rows[0]["TaskID"].ToString();
+            txtProjectDescription.Text = dsTaskSheetEntry.Tables["Table"].Rows[0]["TaskDiscription"].ToString();
+            txtaddSpentHours.Text = dsTaskSheetEntry.Tables["Table"].Rows[0]["AllocateHours"].ToString();
+            txtSpentHours.Text = dsTaskSheetEntry.Tables["Table"].Rows[0]["SpentHours"].ToString();
         }
     }
 
@@ -1726,21 +1726,21 @@ public partial class Masters_TA_UI_TimeSheetEntry : Base.BasePage
         TextBox txt = (TextBox)sender;
         string unique = txt.Attributes["data-project-id"];
         string val = txt.Text;
-        DataSet dsLGH = new DataSet();
-        DataSet dsLGHs = new DataSet();
+        DataSet dsTaskSheetEntry = new DataSet();
+        DataSet dsWorkHours = new DataSet();
         string Hrs = string.Empty;
-        dsLGH = objTimeSheetEntry.GridSelectTaskSheetEntry("0", Convert.ToDateTime("1990-01-01"), Convert.ToInt32(unique));
-        if (dsLGH.Tables["Table"].Rows.Count > 0)
+        dsTaskSheetEntry = objTimeSheetEntry.GridSelectTaskSheetEntry("0", Convert.ToDateTime("1990-01-01"), Convert.ToInt32(unique));
+        if (dsTaskSheetEntry.Tables["Table"].Rows.Count > 0)
         {
-            string empcode = dsLGH.Tables["Table"].Rows[0]["EmployeeID"].ToString();
-            string shiftdate = dsLGH.Tables["Table"].Rows[0]["ShiftDate"].ToString();
+            string empcode = dsTaskSheetEntry.Tables["Table"].Rows[0]["EmployeeID"].ToString();
+            string shiftdate = dsTaskSheetEntry.Tables["Table"].Rows[0]["ShiftDate"].ToString();
             DateTime dtp = Convert.ToDateTime(shiftdate);
             shiftdate = dtp.ToString("yyyy-MM-dd");
 
-            dsLGHs = objTimeSheetEntry.EmployeeWorkHoursValidation(empcode, shiftdate);
-            if (dsLGHs.Tables["Table"].Rows.Count > 0)
+            dsWorkHours = objTimeSheetEntry.EmployeeWorkHoursValidation(empcode, shiftdate);
+            if (dsWorkHours.Tables["Table"].Rows.Count > 0)
             {
-                Hrs = dsLGHs.Tables["Table"].Rows[0]["HrsWork"].ToString();
+                Hrs = dsWorkHours.Tables["Table"].Rows[0]["HrsWork"].ToString();
                 if (Hrs != null && Hrs != "" && Hrs != "00:00")
                 {
                     TimeSpan userenter = TimeSpan.Parse(val);
