@@ -21,7 +21,6 @@ public partial class DashBoard : Base.BasePage
 {
     cls_Common objCommon = new cls_Common();
     EmployeeEventData ObjEmployeeEventData = new EmployeeEventData();
-    userRightsEventData objUserRight = new userRightsEventData();
     Dashboard objDash = new Dashboard();
     DataSet dstAttendance = new DataSet();
     GetReports objReport = new GetReports();
@@ -590,7 +589,7 @@ public partial class DashBoard : Base.BasePage
         {
             if (dvNoShift.Count > 0)
             {
-                dvNoShift[0]["Shift_Name"] = Convert.ToString(rm.GetString("Caption_NoShift", ci));
+                dvNoShift[0]["Shift_Name"] = rm.GetString("Caption_NoShift", ci);
             }
         }
         if (dstData.Tables[0].Rows.Count > 0)
@@ -706,26 +705,23 @@ public partial class DashBoard : Base.BasePage
 
     private void LoadRecentEntryPunches()
     {
-        string msg = string.Empty;
+        string fromDate = string.Empty;
         int EmpId = Convert.ToInt32(Session["EmpAutoID"]);
 
         if (txtFrom.Text != "")
         {
-            string DtFormat = Convert.ToString(Session["MDateFormat"].ToString());
-            msg = Convert.ToString(txtFrom.Text);
+            fromDate = txtFrom.Text;
         }
         else
         {
             string DtFormat = Convert.ToString(Session["MDateFormat"]);
-            msg = Convert.ToDateTime(Session["CurrentCountryDatetime"]).ToString(DtFormat);
+            fromDate = Convert.ToDateTime(Session["CurrentCountryDatetime"]).ToString(DtFormat);
         }
-
-        string LoginGroup = Convert.ToString(Session["UserGroupName"]);
 
         DataSet DS = new DataSet();
 
         Hashtable HT = new Hashtable();
-        HT.Add("@FromDate", msg);
+        HT.Add("@FromDate", fromDate);
         if (EmpId != 1)
         {
             HT.Add("@tag", "I");
@@ -1143,11 +1139,11 @@ public partial class DashBoard : Base.BasePage
     {
         if (Session["EmployeeId"] != null)
         {
-            string empAutoId = Convert.ToString(Session["EmployeeId"]);
+            string employeeId = Convert.ToString(Session["EmployeeId"]);
             string UserAutoId = Convert.ToString(Cache[Convert.ToString(Session["EmployeeId"]).ToUpper()]);
             if (UserAutoId != null && UserAutoId != string.Empty)
             {
-                ObjEmployeeEventData.InsertUpdateLastLogout(empAutoId);
+                ObjEmployeeEventData.InsertUpdateLastLogout(employeeId);
                 HttpContext.Current.Cache.Remove(Convert.ToString(Session["EmployeeId"]).ToUpper());
             }
             Session.Clear();
@@ -1320,19 +1316,18 @@ public partial class DashBoard : Base.BasePage
             return;
         }
         btnLeaveApproved.OnClientClick = "document.forms[0].target = '_blank';";
-        string DtFormat = Convert.ToString(Session["MDateFormat"]);
         String FromDt = txtFrom.Text;
 
-        int LvlRights = Convert.ToInt32(Session["parentLevelId"]);
+        int parentLevelId = Convert.ToInt32(Session["parentLevelId"]);
         Session["isDashBoard"] = "Yes";
 
         if (payrollConfig == 1)
         {
-            Response.Redirect("Transactions/TA_UI_Transactions_LeaveSanctionView_Angler.aspx?LevelId=" + LvlRights + "&Status=" + status + "&From_Date=" + FromDt + "&To_Date=" + FromDt + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=" + SelectedShift, false);
+            Response.Redirect("Transactions/TA_UI_Transactions_LeaveSanctionView_Angler.aspx?LevelId=" + parentLevelId + "&Status=" + status + "&From_Date=" + FromDt + "&To_Date=" + FromDt + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=" + SelectedShift, false);
         }
         else
         {
-            Response.Redirect("Transactions/TA_UI_Transactions_LeaveSanctionView.aspx?LevelId=" + LvlRights + "&Status=" + status + "&From_Date=" + FromDt + "&To_Date=" + FromDt + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=" + SelectedShift, false);
+            Response.Redirect("Transactions/TA_UI_Transactions_LeaveSanctionView.aspx?LevelId=" + parentLevelId + "&Status=" + status + "&From_Date=" + FromDt + "&To_Date=" + FromDt + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=" + SelectedShift, false);
         }
 
 
@@ -1344,7 +1339,6 @@ public partial class DashBoard : Base.BasePage
             Message(rm.GetString("Alert_Norecordfound", ci));
             return;
         }
-        string DtFormat = Convert.ToString(Session["MDateFormat"]);
         String FromDt = txtFrom.Text;
         Session["isDashBoard"] = "Yes";
 
@@ -1366,11 +1360,9 @@ public partial class DashBoard : Base.BasePage
             Message(rm.GetString("Alert_Norecordfound", ci));
             return;
         }
-        string DtFormat = Convert.ToString(Session["MDateFormat"]);
-
         String FromDt = txtFrom.Text;
 
-        int LvlRights = Convert.ToInt32(Session["parentLevelId"]);
+        int parentLevelId = Convert.ToInt32(Session["parentLevelId"]);
 
         Session["isDashBoard"] = "Yes";
         switch (status)
@@ -1378,21 +1370,21 @@ public partial class DashBoard : Base.BasePage
             case "Approved":
                 if (payrollConfig == 1)
                 {
-                    Response.Redirect("Transactions/TA_UI_Transactions_PermissionSanctionView_Angler.aspx?LevelId=" + Convert.ToString(LvlRights) + "&Status=" + status + "&From_Date=" + FromDt + "&To_Date=" + FromDt + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=" + SelectedShift, false);
+                    Response.Redirect("Transactions/TA_UI_Transactions_PermissionSanctionView_Angler.aspx?LevelId=" + parentLevelId + "&Status=" + status + "&From_Date=" + FromDt + "&To_Date=" + FromDt + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=" + SelectedShift, false);
                 }
                 else
                 {
-                    Response.Redirect("Transactions/TA_UI_Transactions_PermissionSanctionView.aspx?LevelId=" + Convert.ToString(LvlRights) + "&Status=" + status + "&From_Date=" + FromDt + "&To_Date=" + FromDt + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=" + SelectedShift, false);
+                    Response.Redirect("Transactions/TA_UI_Transactions_PermissionSanctionView.aspx?LevelId=" + parentLevelId + "&Status=" + status + "&From_Date=" + FromDt + "&To_Date=" + FromDt + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=" + SelectedShift, false);
                 }
                 break;
             default:
                 if (payrollConfig == 1)
                 {
-                    Response.Redirect("Transactions/TA_UI_Transactions_PermissionBulkSanction_Angler.aspx?LevelId=" + Convert.ToString(LvlRights) + "&Status=" + status + "&From_Date=" + FromDt + "&To_Date=" + FromDt + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=" + SelectedShift, false);
+                    Response.Redirect("Transactions/TA_UI_Transactions_PermissionBulkSanction_Angler.aspx?LevelId=" + parentLevelId + "&Status=" + status + "&From_Date=" + FromDt + "&To_Date=" + FromDt + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=" + SelectedShift, false);
                 }
                 else
                 {
-                    Response.Redirect("Transactions/TA_UI_Transactions_PermissionBulkSanction.aspx?LevelId=" + Convert.ToString(LvlRights) + "&Status=" + status + "&From_Date=" + FromDt + "&To_Date=" + FromDt + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=" + SelectedShift, false);
+                    Response.Redirect("Transactions/TA_UI_Transactions_PermissionBulkSanction.aspx?LevelId=" + parentLevelId + "&Status=" + status + "&From_Date=" + FromDt + "&To_Date=" + FromDt + "&strSwipeCardNo=&strEmployeeName=&strEmployeeCodeId=&Shift=" + SelectedShift, false);
                 }
                 break;
         }
@@ -1694,7 +1686,7 @@ public partial class DashBoard : Base.BasePage
                 Empno = "";
             }
 
-            string ReportName = Convert.ToString(hdfReportname.Value.ToString());
+            string ReportName = hdfReportname.Value;
             String FromDt;
             string DtFormat = Convert.ToString(Session["MDateFormat"]);
             FromDt = txtFrom.Text;
@@ -1760,7 +1752,7 @@ public partial class DashBoard : Base.BasePage
                 Empno = "";
             }
 
-            string ReportName = Convert.ToString(hdfReportname.Value.ToString());
+            string ReportName = hdfReportname.Value;
             String FromDt;
             string DtFormat = Convert.ToString(Session["MDateFormat"]);
             FromDt = txtFrom.Text;
@@ -1947,8 +1939,6 @@ public partial class DashBoard : Base.BasePage
 
                             if (DS.Tables.Count > 0 && DS.Tables[0].Rows.Count > 0)
                             {
-                                Type columnType = DS.Tables[0].Columns["FIRSTSESSION"].DataType;
-                                Console.WriteLine(columnType);
                                 foreach (DataRow dr in DS.Tables[0].Rows)
                                 {
                                     dr["FIRSTSESSION"] = dr["FIRSTSESSION"].ToString().Trim();
@@ -1983,7 +1973,7 @@ public partial class DashBoard : Base.BasePage
                     Script += "window.open('Reports/TA_UI_Report_ReportViewer.aspx?ReportName=LateEntry&dtFrom=" + FromDt + "&dtTo=" + FromDt + "&empid=" + Empno + "&shft=" + shift + "&EmpName=&Level=" + LevelName + "&EmpCategory=0&EmpType=0&ParentLevelId=" + Convert.ToInt32(Session["parentLevelId"]).ToString() + "&UserGroupName=" + ToScriptUrlValue(Convert.ToString(Session["UserGroupName"])) + "&GradeLevel=" + ToScriptUrlValue(Convert.ToString(Session["GradeLevel"])) + "&Normal=Normal&SwipeCard=&Designation=0&Gender=Both&isPDFExcel=" + ExportType + "','','left=150px, top=200px, width=1000px, height=600px, scrollbars=yes, status=no, resizable=yes');";
                 else
                 {
-                    DS = rptEmp.SelectLateInstanceReport(Empno, LevelName, FromDt, FromDt, "", Convert.ToInt32(shift), 0, 0, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), Empno, Convert.ToInt32(Session["parentLevelId"]), 0, "Both", Convert.ToInt64(strEmpAutoId),1,"");
+                    DS = rptEmp.SelectLateInstanceReport(Empno, LevelName, FromDt, FromDt, "", shift, 0, 0, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), Empno, Convert.ToInt32(Session["parentLevelId"]), 0, "Both", Convert.ToInt64(strEmpAutoId),1,"");
                     ExportToExcel(ReportName, DS, txtFrom.Text);
                 }
                 break;
@@ -2001,7 +1991,7 @@ public partial class DashBoard : Base.BasePage
                     Script += "window.open('Reports/TA_UI_Report_ReportViewer.aspx?ReportName=EarlyExit&dtFrom=" + FromDt + "&dtTo=" + FromDt + "&empid=" + Empno + "&shft=" + shift + "&EmpName=&Level=" + LevelName + "&EmpCategory=0&EmpType=0&ParentLevelId=" + Convert.ToInt32(Session["parentLevelId"]).ToString() + "&UserGroupName=" + ToScriptUrlValue(Convert.ToString(Session["UserGroupName"])) + "&GradeLevel=" + ToScriptUrlValue(Convert.ToString(Session["GradeLevel"])) + "&Normal=Normal&SwipeCard=&Designation=0&Gender=Both&isPDFExcel=" + ExportType + "','','left=150px, top=200px, width=1000px, height=600px, scrollbars=yes, status=no, resizable=yes');";
                 else
                 {
-                    DS = rptEmp.SelectEarlyOutReportNew(FromDt, FromDt, Empno, Convert.ToInt32(shift), "", LevelName, 0, 0, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), Empno, Convert.ToInt32(Session["parentLevelId"]), 0, "Both", 1, "", Convert.ToInt32(Session["EmpAutoID"]));
+                    DS = rptEmp.SelectEarlyOutReportNew(FromDt, FromDt, Empno, shift, "", LevelName, 0, 0, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), Empno, Convert.ToInt32(Session["parentLevelId"]), 0, "Both", 1, "", Convert.ToInt32(Session["EmpAutoID"]));
                     ExportToExcel(ReportName, DS, txtFrom.Text);
                 }
                 break;
@@ -2373,9 +2363,9 @@ public partial class DashBoard : Base.BasePage
 
     private void LoadDash()
     {
-        string Attendance = Convert.ToString(hdAttendance.Value);
-        string Approval = Convert.ToString(hdApproval.Value);
-        string Exception = Convert.ToString(hdException.Value);
+        string Attendance = hdAttendance.Value;
+        string Approval = hdApproval.Value;
+        string Exception = hdException.Value;
 
         if (Attendance != "")
         {
@@ -2443,7 +2433,7 @@ public partial class DashBoard : Base.BasePage
         }
         else
         {
-            switch (Convert.ToString(Attendance))
+            switch (Attendance)
             {
                 case "1":
                     script += "$('#tablist1 a[href=\"#tab1\"]').tab('show');";
@@ -2457,7 +2447,7 @@ public partial class DashBoard : Base.BasePage
                 default:
                     break;
             }
-            switch (Convert.ToString(Approval))
+            switch (Approval)
             {
                 case "1":
                     script += "$('#tablist2 a[href=\"#tab4\"]').tab('show');";
@@ -2472,7 +2462,7 @@ public partial class DashBoard : Base.BasePage
                     break;
             }
 
-            switch (Convert.ToString(Exception))
+            switch (Exception)
             {
                 case "1":
                     script += "$('#tablist3 a[href=\"#tab7\"]').tab('show');";
